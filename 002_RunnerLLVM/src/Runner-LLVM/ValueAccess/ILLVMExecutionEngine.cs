@@ -1,0 +1,10 @@
+using System;
+
+namespace Runner_LLVM.ValueAccess
+{
+    public interface ILLVMExecutionEngine
+    {
+        IntPtr GetGlobalValueAddress(string name);
+    }
+    
+}
