@@ -50,11 +50,9 @@ namespace Runner_LLVM
         {
             this.m_ModuleRef = ParseIR(this.m_LLBytes);
             
-            LLVM.InitializeX86TargetInfo();
-            LLVM.InitializeX86Target();
-            LLVM.InitializeX86TargetMC();
-            LLVM.InitializeX86AsmParser();
-            LLVM.InitializeX86AsmPrinter();
+            LLVM.InitializeNativeTarget();
+            LLVM.InitializeNativeAsmParser();
+            LLVM.InitializeNativeAsmPrinter();
             
             LLVMMCJITCompilerOptions options = LLVMMCJITCompilerOptions.Create();
             options.NoFramePointerElim = 1;
