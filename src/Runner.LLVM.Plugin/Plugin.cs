@@ -15,8 +15,8 @@ namespace LLVM.Runner.CliPlugin
             IEnumerable<(string, List<string>)> parameter, 
             IResourceProvider resourceProvider)
         {
-            var lllvmFile = resourceProvider.EnumerateResources().First(IsLllvmFile);
-            return resourceProvider.ReadResource(lllvmFile, stream => new LlvmEngine(stream));
+            var llvmFile = resourceProvider.EnumerateResources().First(IsLlvmFile);
+            return resourceProvider.ReadResource(llvmFile, stream => new LlvmEngine(stream));
         }
 
         public List<CliOption> GetPossibleCliOptions()
@@ -26,10 +26,10 @@ namespace LLVM.Runner.CliPlugin
 
         public bool IsResponsible(IResourceProvider directory)
         {
-            return directory.EnumerateResources().Any(IsLllvmFile);
+            return directory.EnumerateResources().Any(IsLlvmFile);
         }
 
-        private static bool IsLllvmFile(string fileName)
+        private static bool IsLlvmFile(string fileName)
         {
             return fileName.EndsWith(".bc") || fileName.EndsWith(".ll");
         }
