@@ -10,7 +10,7 @@ namespace Runner_LLVM.ValueAccess
     {
         private readonly Func<string, IntPtr> GetPtrForNameFn;
 
-        private IMarshal MarshalProvider = null;
+        private IMarshal MarshalProvider;
 
         public ValueReader(ILLVMExecutionEngine engine, IMarshal marshalProvider)
         {
@@ -62,27 +62,23 @@ namespace Runner_LLVM.ValueAccess
 
         public ushort ReadUInt16(string name)
         {
-            IntPtr ptr = this.GetPtrForNameFn(name);
-            return (ushort)this.ReadFromPtr(ptr, TypeCode.UInt16);
+            return (ushort)this.ReadFromPtr(this.GetPtrForNameFn(name), TypeCode.UInt16);
         }
 
         public short ReadInt16(string name)
         {
-            IntPtr ptr = this.GetPtrForNameFn(name);
-            return (short)this.ReadFromPtr(ptr, TypeCode.Int16);
+            return (short)this.ReadFromPtr(this.GetPtrForNameFn(name), TypeCode.Int16);
         }
 
         private object ReadFromPtr(IntPtr ptr, TypeCode type, int length = 1)
         {
-            var l = length;
-
             object ReadArr<T>(Func<IntPtr, T> readFunc, int sizeBytes)
             {
-                if (l == 1) return readFunc.Invoke(ptr);
+                if (length == 1) return readFunc.Invoke(ptr);
                 
-                T[] arr = new T[l];
+                T[] arr = new T[length];
 
-                for (int i = 0; i < l; ++i)
+                for (int i = 0; i < length; ++i)
                 {
                     arr[i] = readFunc.Invoke(ptr);
                     ptr = IntPtr.Add(ptr, sizeBytes);
@@ -93,13 +89,13 @@ namespace Runner_LLVM.ValueAccess
             
             switch (type)
             {
-                case var _ when type == TypeCode.Boolean:
+                case TypeCode.Boolean:
                     return ReadArr(this.MarshalProvider.ReadBool, 1);
-                case var _ when type == TypeCode.Byte:
+                case TypeCode.Byte:
                     return ReadArr(this.MarshalProvider.ReadByte, 1);
-                case var _ when type == TypeCode.UInt16:
+                case TypeCode.UInt16:
                     return ReadArr(this.MarshalProvider.ReadUShort, 2);
-                case var _ when type == TypeCode.Int16:
+                case TypeCode.Int16:
                     return ReadArr(this.MarshalProvider.ReadShort, 2);
                 default:
                     throw new ArgumentException($"Unhandled type code {type}");

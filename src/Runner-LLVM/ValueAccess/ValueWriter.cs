@@ -7,7 +7,7 @@ namespace Runner_LLVM.ValueAccess
     public class ValueWriter : IValueWriter
     {
         private Func<string, IntPtr> GetPtrForNameFn { get; }
-        private IMarshal MarshalProvider = null;
+        private IMarshal MarshalProvider;
 
         public ValueWriter(ILLVMExecutionEngine engine, IMarshal marshalProvider)
         {
