@@ -34,7 +34,7 @@ namespace Runner_LLVM
             {
                 var memBuf = LLVM.CreateMemoryBufferWithMemoryRangeCopy(
                     (sbyte*) pIr,
-                    (nuint) (uint) irBytes.Length,
+                    (nuint) irBytes.Length,
                     (sbyte*) pName);
                 
                 LLVMContextRef ctx = LLVMContextRef.Create();

@@ -16,7 +16,7 @@ namespace Runner_LLVM
 
         public ushort ReadUShort(nint p)
         {
-            return ((ushort) Marshal.ReadInt16(p));
+            return (ushort) Marshal.ReadInt16(p);
         }
 
         public short ReadShort(nint p)
